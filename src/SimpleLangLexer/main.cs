@@ -88,19 +88,18 @@ namespace SimpleLangLexer
 			else 
 			if ((current == ':')) 
 			{
-				// For two-character operators, NextCh runs once before the second character is
-				// examined and once after, in both branches. So ":" followed by any character
-				// consumes that character too, and LexText holds it, for example ":x".
+				// For two-character operators, the second character is consumed only when it
+				// belongs to the token, so ":x" gives COLON and then ID x.
 				SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 				if ((SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.CurrentChar == '=')) 
 				{
 					LexKind = Tok.ASSIGN;
+					SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 				}
 				else 
 				{
 					LexKind = Tok.COLON;
 				}
-				SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 			}
 			else 
 			if ((current == '+')) 
@@ -109,12 +108,12 @@ namespace SimpleLangLexer
 				if ((SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.CurrentChar == '=')) 
 				{
 					LexKind = Tok.PREF_PLUS;
+					SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 				}
 				else 
 				{
 					LexKind = Tok.PLUS;
 				}
-				SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 			}
 			else 
 			if ((current == '-')) 
@@ -123,12 +122,12 @@ namespace SimpleLangLexer
 				if ((SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.CurrentChar == '=')) 
 				{
 					LexKind = Tok.PREF_MINUS;
+					SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 				}
 				else 
 				{
 					LexKind = Tok.MINUS;
 				}
-				SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 			}
 			else 
 			if ((current == '*')) 
@@ -137,34 +136,35 @@ namespace SimpleLangLexer
 				if ((SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.CurrentChar == '=')) 
 				{
 					LexKind = Tok.PREF_MULT;
+					SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 				}
 				else 
 				{
 					LexKind = Tok.MULT;
 				}
-				SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 			}
 			else 
 			if ((current == '/')) 
 			{
-				// After "//", PassLine stops on the carriage return, and the NextCh below consumes
-				// it. On input with only line feeds, PassLine never stops.
+				// After "//", PassLine stops on the line feed or at the end of input, and the
+				// NextCh after it consumes the line feed.
 				SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 				if ((SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.CurrentChar == '/')) 
 				{
 					LexKind = Tok.COMMENT;
 					SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.PassLine();
+					SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 				}
 				else 
 				if ((SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.CurrentChar == '=')) 
 				{
 					LexKind = Tok.PREF_DIVIDE;
+					SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 				}
 				else 
 				{
 					LexKind = Tok.DIVIDE;
 				}
-				SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 			}
 			else 
 			if ((current == '<')) 
@@ -173,17 +173,18 @@ namespace SimpleLangLexer
 				if ((SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.CurrentChar == '=')) 
 				{
 					LexKind = Tok.LEQ;
+					SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 				}
 				else 
 				if ((SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.CurrentChar == '>')) 
 				{
 					LexKind = Tok.NEQ;
+					SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 				}
 				else 
 				{
 					LexKind = Tok.LT;
 				}
-				SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 			}
 			else 
 			if ((current == '>')) 
@@ -192,12 +193,12 @@ namespace SimpleLangLexer
 				if ((SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.CurrentChar == '=')) 
 				{
 					LexKind = Tok.GEQ;
+					SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 				}
 				else 
 				{
 					LexKind = Tok.GT;
 				}
-				SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 			}
 			else 
 			if ((current == '=')) 
@@ -328,10 +329,10 @@ namespace SimpleLangLexer_implementation______
 		{
 			string text;
 			System.Collections.Generic.IEnumerable<string> lines = System.IO.File.ReadLines(SimpleLangLexer.SimpleLangLexer.fname);
-			// row counts from 1, so row 3 skips 2 lines. First throws if row is beyond the last
-			// line of the file.
+			// row counts from 1, so row 3 skips 2 lines. A row past the last line, as after a
+			// final line break, shows as an empty line.
 			int skipCount = row - 1;
-			text = System.Linq.Enumerable.First<string>(System.Linq.Enumerable.Skip<string>(lines, skipCount));
+			text = System.Linq.Enumerable.FirstOrDefault<string>(System.Linq.Enumerable.Skip<string>(lines, skipCount), "");
 			PABCSystem.PABCSystem.writeln(new object[]{"Лексическая ошибка в строке " , row , ':'});
 			PABCSystem.PABCSystem.writeln(text);
 			PABCSystem.PABCSystem.writeln(PABCSystem.PABCSystem.FormatValue('^', col - 1));
@@ -381,7 +382,7 @@ namespace SimpleLangLexer_implementation______
 		}
 		public static void PassLine ()
 		{
-			while (CurrentChar != '\r')
+			while (CurrentChar != '\n' && CurrentChar != '\x0')
 			{
 				NextCh();
 			}
