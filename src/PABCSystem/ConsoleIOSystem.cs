@@ -25,13 +25,20 @@ namespace PABCSystem
 			ReadWhile(System.Char.IsWhiteSpace);
 			return ReadWhile(c => !System.Char.IsWhiteSpace(c));
 		}
+		/// <summary>
+		/// Reads the next word and parses it as a value of type T.
+		/// </summary>
+		T ReadValue<T> () where T : System.IParsable<T>
+		{
+			return T.Parse(ReadWord(), System.Globalization.CultureInfo.InvariantCulture);
+		}
 		public void read (ref int x)
 		{
-			x = System.Int32.Parse(ReadWord());
+			x = ReadValue<int>();
 		}
 		public void read (ref double x)
 		{
-			x = System.Double.Parse(ReadWord(), System.Globalization.CultureInfo.InvariantCulture);
+			x = ReadValue<double>();
 		}
 		public void read (ref char x)
 		{
@@ -46,39 +53,39 @@ namespace PABCSystem
 		}
 		public void read (ref byte x)
 		{
-			x = System.Byte.Parse(ReadWord());
+			x = ReadValue<byte>();
 		}
 		public void read (ref sbyte x)
 		{
-			x = System.SByte.Parse(ReadWord());
+			x = ReadValue<sbyte>();
 		}
 		public void read (ref short x)
 		{
-			x = System.Int16.Parse(ReadWord());
+			x = ReadValue<short>();
 		}
 		public void read (ref ushort x)
 		{
-			x = System.UInt16.Parse(ReadWord());
+			x = ReadValue<ushort>();
 		}
 		public void read (ref uint x)
 		{
-			x = System.UInt32.Parse(ReadWord());
+			x = ReadValue<uint>();
 		}
 		public void read (ref long x)
 		{
-			x = System.Int64.Parse(ReadWord());
+			x = ReadValue<long>();
 		}
 		public void read (ref ulong x)
 		{
-			x = System.UInt64.Parse(ReadWord());
+			x = ReadValue<ulong>();
 		}
 		public void read (ref float x)
 		{
-			x = System.Single.Parse(ReadWord(), System.Globalization.CultureInfo.InvariantCulture);
+			x = ReadValue<float>();
 		}
 		public void read (ref bool x)
 		{
-			x = System.Boolean.Parse(ReadWord());
+			x = ReadValue<bool>();
 		}
 		/// <summary>
 		/// Skips the rest of the current line and its line end.
