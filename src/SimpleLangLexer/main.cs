@@ -249,9 +249,11 @@ namespace SimpleLangLexer
 				{
 					SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.NextCh();
 				}
-				// A run of digits larger than Int32.MaxValue makes Parse throw an
-				// OverflowException, for example "2147483648".
-				LexValue = System.Int32.Parse(LexText);
+				// A run of digits that is no Int32, such as "2147483648", is a lexical error.
+				if ((! System.Int32.TryParse(LexText, out LexValue))) 
+				{
+					SimpleLangLexer_implementation______.SimpleLangLexer_implementation______.LexError("Неверное целое число " + LexText);
+				}
 				LexKind = Tok.INUM;
 			}
 			else 
