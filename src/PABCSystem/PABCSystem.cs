@@ -100,7 +100,7 @@ namespace PABCSystem
 		/// <summary>
 		/// Appends t to s.
 		/// </summary>
-		public static void y (ref string s, string t)
+		public static void Append (ref string s, string t)
 		{
 			s += t;
 		}

@@ -293,12 +293,12 @@ namespace SimpleLangLexer
 			{
 				case Tok.ID:
 				{
-					PABCSystem.PABCSystem.y(ref s, (" " + LexText));
+					PABCSystem.PABCSystem.Append(ref s, (" " + LexText));
 				}
 				break;
 				case Tok.INUM:
 				{
-					PABCSystem.PABCSystem.y(ref s, (" " + LexValue));
+					PABCSystem.PABCSystem.Append(ref s, (" " + LexValue));
 				}
 				break;
 			}
@@ -351,7 +351,7 @@ namespace SimpleLangLexer_implementation______
 		/// </summary>
 		public static void NextCh ()
 		{
-			PABCSystem.PABCSystem.y(ref SimpleLangLexer.SimpleLangLexer.LexText, System.Char.ToString(CurrentChar));
+			PABCSystem.PABCSystem.Append(ref SimpleLangLexer.SimpleLangLexer.LexText, System.Char.ToString(CurrentChar));
 			if ((! InputFile.Eof())) 
 			{
 				PABCSystem.PABCSystem.Read(InputFile, ref CurrentChar);
